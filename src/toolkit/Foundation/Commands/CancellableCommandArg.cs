@@ -1,0 +1,7 @@
+namespace Microsoft.Research.VisionTools.Toolkit
+{
+    public class CancellableCommandArg
+    {
+        public bool Canceled { get; set; }
+    }
+}

@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using Microsoft.Research.VisionTools.ExtensionMethods;
-using Microsoft.Research.VisionTools.Logging;
 
 namespace Microsoft.Research.VisionTools.Toolkit
 {

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Research.VisionTools.Logging;
 
 namespace Microsoft.Research.VisionTools.Toolkit
 {

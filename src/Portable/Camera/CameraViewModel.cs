@@ -1,5 +1,3 @@
-using Microsoft.Research.VisionTools.ExtensionMethods;
-using Microsoft.Research.VisionTools.Logging;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -302,7 +300,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
         private async Task ToggleTorchState()
         {
             var previousState = this.currentFlashMode;
-            this.FlashMode = this.currentFlashMode == FlashMode.Continuous ? FlashMode.Off : FlashMode.Continuous;
+            this.FlashMode = this.currentFlashMode == FlashMode.Continuous ? FlashMode.Disabled : FlashMode.Continuous;
             
             this.LogDiagnostic($"Was {previousState}, now {this.FlashMode}");
             await this.CurrentCamera.SetFlashMode(this.FlashMode);

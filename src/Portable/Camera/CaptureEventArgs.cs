@@ -1,4 +1,3 @@
-using Microsoft.Research.VisionTools.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Microsoft.Research.VisionTools.Logging;
 
 namespace Microsoft.Research.VisionTools.Toolkit
 {

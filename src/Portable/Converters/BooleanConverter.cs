@@ -1,5 +1,3 @@
-using Microsoft.Research.VisionTools.ExtensionMethods;
-using Microsoft.Research.VisionTools.Logging;
 using System;
 
 namespace Microsoft.Research.VisionTools.Toolkit

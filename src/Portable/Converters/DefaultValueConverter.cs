@@ -1,7 +1,5 @@
 using System;
 using System.Globalization;
-using Microsoft.Research.VisionTools.ExtensionMethods;
-using Microsoft.Research.VisionTools.Logging;
 
 namespace Microsoft.Research.VisionTools.Toolkit
 {

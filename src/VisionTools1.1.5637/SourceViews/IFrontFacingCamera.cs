@@ -1,0 +1,9 @@
+namespace Microsoft.Research.VisionTools.Toolkit
+{
+    /// <summary>
+    /// Defines the front facing camera of a device.
+    /// </summary>
+    public interface IFrontFacingCamera : ICamera
+    {
+    }
+}

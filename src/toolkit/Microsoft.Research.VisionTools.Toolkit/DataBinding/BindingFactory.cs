@@ -13,7 +13,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
 
             var targetBindableProperty = GetBindable(bindingExpression.Target, target);
             var sourceBindableProperty = GetBindable(bindingExpression.Source, dataContext);
-            var binding = new Binding(sourceBindableProperty, targetBindableProperty);
+            var binding = new Binding(sourceBindableProperty, targetBindableProperty, mode: bindingExpression.Mode);
 
             return binding;
         }

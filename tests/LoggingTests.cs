@@ -97,6 +97,13 @@ namespace Microsoft.Research.VisionTools.Toolkit.Tests
             Assert.Equal(2.5, Assert.Single((IDictionary<string, double>)calls[0].Args[2]).Value);
             Assert.True(((IDictionary<string, double>)calls[0].Args[2]).ContainsKey("M_Seconds"));
             Assert.Same(failure, calls[1].Args[0]);
+
+            var extraInfo = new Dictionary<string, object> { { "Optional", null }, { "Logger_LineNum", "0" } };
+            this.LogWarning("twice", extraInfo);
+            this.LogWarning("twice", extraInfo);
+            Assert.Equal(2, extraInfo.Count);
+            Assert.Equal(4, calls.Count);
+            Assert.Equal("", ((IDictionary<string, string>)calls[3].Args[1])["Optional"]);
         }
 
         [Fact]

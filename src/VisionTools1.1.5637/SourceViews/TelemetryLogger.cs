@@ -24,20 +24,20 @@ namespace Microsoft.Research.VisionTools.Toolkit
         {
             if (level >= minLevel)
             {
-                var info = extraInfo;
+                var info = extraInfo == null ? null : new Dictionary<string, object>(extraInfo);
                 if (info == null)
                 {
                     info = new Dictionary<string, object>();
                 }
 
-                info.Add("Logger_LogLevel", level.ToString());
-                info.Add("Logger_Class", callee.ToString());
-                info.Add("Logger_MemberName", memberName);
-                info.Add("Logger_CallerPath", DebugLogger.GetFileName(callerPath));
-                info.Add("Logger_LineNum", lineNum.ToString());
+                info["Logger_LogLevel"] = level.ToString();
+                info["Logger_Class"] = callee.ToString();
+                info["Logger_MemberName"] = memberName;
+                info["Logger_CallerPath"] = DebugLogger.GetFileName(callerPath);
+                info["Logger_LineNum"] = lineNum.ToString();
 
                 var numbers = info.Where(p => p.Value is double).ToDictionary(p => string.Format("M_{0}", p.Key), p => (double)p.Value);
-                var messageProperties = info.ToDictionary(p => p.Key, p => p.Value.ToString());
+                var messageProperties = info.ToDictionary(p => p.Key, p => Convert.ToString(p.Value));
 
                 this.client.Event(message, messageProperties, numbers);
 

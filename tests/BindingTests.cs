@@ -59,6 +59,8 @@ namespace Microsoft.Research.VisionTools.Toolkit.Tests
 
             Assert.Equal(("Name", "Text", BindingMode.OneTime), (expression.Source, expression.Target, expression.Mode));
             Assert.Equal((ObjectExpressionKind.Self, "Owner"), (expression.DataContext.ExpressionKind, expression.DataContext.Source));
+            var spaced = parser.Parse("{Binding Source = Name, Target = Text, Mode = TwoWay, DataContext = {Self Source = Owner}}");
+            Assert.Equal(("Name", "Text", BindingMode.TwoWay, "Owner"), (spaced.Source, spaced.Target, spaced.Mode, spaced.DataContext.Source));
             Assert.True(parser.IsBinding("{Binding Target=Text}"));
             Assert.False(parser.IsBinding("Text"));
         }

@@ -64,7 +64,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
                         "Binding argument must be of format Property=Value. Actual value was '{0}'.",
                         bindingArgument));
 
-                ParseBindingArgument(expression, segments[0], segments[1]);
+                ParseBindingArgument(expression, segments[0].Trim(), segments[1].Trim());
             }
 
             return expression;
@@ -124,7 +124,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
             }
 
             var expressionString = argValue.Substring(1, argValue.Length - 2);
-            var expressionParts = expressionString.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            var expressionParts = expressionString.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
             if (expressionParts.Length == 0)
             {
                 throw new BindingException("Empty argument expression");
@@ -155,10 +155,10 @@ namespace Microsoft.Research.VisionTools.Toolkit
                             "Binding argument must be of format Property=Value. Actual value was '{0}'.",
                             argument));
 
-                    switch (segments[0].ToLower())
+                    switch (segments[0].Trim().ToLower())
                     {
                         case "source":
-                            expression.Source = segments[1];
+                            expression.Source = segments[1].Trim();
                             break;
                     }
                 }

@@ -133,6 +133,7 @@ namespace Microsoft.Research.VisionTools.Toolkit.Tests
             Assert.Empty(this.captures);
             Assert.True(viewModel.InCollageMode);
             Assert.Equal(7, viewModel.ShotCounter);
+            Assert.True(viewModel.ShowShotCounter);
 
             viewModel.CurrentCamera.Capture("Collage");
             viewModel.CurrentCamera.Capture("Collage");
@@ -142,6 +143,7 @@ namespace Microsoft.Research.VisionTools.Toolkit.Tests
             Assert.All(this.captures, c => Assert.Equal("Collage", c.Source));
             Assert.False(viewModel.InCollageMode);
             Assert.Equal(0, viewModel.ShotCounter);
+            Assert.False(viewModel.ShowShotCounter);
         }
 
         [Fact]

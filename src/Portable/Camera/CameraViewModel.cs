@@ -64,7 +64,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
         /// </summary>
         public bool ShowShotCounter
         {
-            get { return shotCounter == 0; }
+            get { return shotCounter > 0; }
         }
 
         /// <summary>

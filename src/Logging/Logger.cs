@@ -20,12 +20,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
         {
             if (LogOutput != null)
             {
-                Logger.Error<Logger>(
-                    "LogOutput has already been set",
-                    null,
-                    memberName: ".ctor",
-                    callerPath: @"d:\Builds\14388\VisionTools\VisionTools_CI_Build\src\toolkit\Microsoft.Research.VisionTools.Toolkit\Logging\Logger.cs",
-                    lineNum: 36);
+                Logger.Error<Logger>("LogOutput has already been set");
                 return;
             }
 

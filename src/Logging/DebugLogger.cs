@@ -9,12 +9,6 @@ using System.Threading;
 
 namespace Microsoft.Research.VisionTools.Toolkit
 {
-    using System.Diagnostics;
-    using System.IO;
-    using System.Text;
-    using System.Text.RegularExpressions;
-    using System.Threading;
-
     /// <summary>
     /// Common class for outputting logs to a destination logging mechanism
     /// </summary>
@@ -50,7 +44,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
         {
             if (extraInfo == null)
             {
-                return String.Empty;;
+                return String.Empty;
             }
 
             var info = new StringBuilder("{");

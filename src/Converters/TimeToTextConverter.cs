@@ -82,7 +82,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
                         }
                     }
 
-                    ticks += ((h * 60 + m) * 60 + s) * 10000000L;
+                    ticks += ((h * 60 + m) * 60 + s) * TimeSpan.TicksPerSecond;
 
                     return new TimeSpan(ticks);
                 }

@@ -22,10 +22,10 @@ namespace Microsoft.Research.VisionTools.Toolkit
 
         protected virtual void NotifyPropertyChanged([CallerMemberName] String propertyName = null)
         {
-            var PropertyChanged = this.PropertyChanged;
-            if (PropertyChanged != null)
+            var handler = this.PropertyChanged;
+            if (handler != null)
             {
-                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
 

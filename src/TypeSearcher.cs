@@ -38,10 +38,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
                 AssemblyType.GetTypeInfo().Assembly.ExportedTypes
                 .Single(t => t.Name == typeName);
 
-            var assemblyQualifiedName = typeWithName.AssemblyQualifiedName;
-
-            var typeFromName = Type.GetType(assemblyQualifiedName, true);
-            return typeFromName;
+            return Type.GetType(typeWithName.AssemblyQualifiedName, true);
         }
     }
 }

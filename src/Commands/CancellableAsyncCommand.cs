@@ -38,8 +38,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
 
         protected override async Task ExecuteLongRunningAsync(Func<T, CancellationToken, Task> executeDelegate, T parameter)
         {
-            var cancellationSource = new CancellationTokenSource();
-            this.cancellationSource = cancellationSource;
+            this.cancellationSource = new CancellationTokenSource();
             this.CancelCommand.RaiseCanExecuteChanged();
             try
             {

@@ -13,9 +13,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
 
             var targetBindableProperty = GetBindable(bindingExpression.Target, target);
             var sourceBindableProperty = GetBindable(bindingExpression.Source, dataContext);
-            var binding = new Binding(sourceBindableProperty, targetBindableProperty, mode: bindingExpression.Mode);
-
-            return binding;
+            return new Binding(sourceBindableProperty, targetBindableProperty, mode: bindingExpression.Mode);
         }
 
         protected virtual BindableProperty BuildBindableProperty(PropertyInfo property, Object sourceObject)

@@ -8,9 +8,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
 
         public BindingExpression Parse(string bindingString)
         {
-            var bindingExpression = ParseBindingString(bindingString);
-
-            return bindingExpression;
+            return ParseBindingString(bindingString);
         }
 
         public bool IsBinding(string bindingString)
@@ -32,9 +30,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
                         bindingString));
             }
 
-            var expression = BuildBindingFromArguments(arguments);
-
-            return expression;
+            return BuildBindingFromArguments(arguments);
         }
 
         private static string ExtractBindingArguments(string bindingString)

@@ -24,11 +24,7 @@ namespace Microsoft.Research.VisionTools.Toolkit
         {
             if (level >= minLevel)
             {
-                var info = extraInfo == null ? null : new Dictionary<string, object>(extraInfo);
-                if (info == null)
-                {
-                    info = new Dictionary<string, object>();
-                }
+                var info = extraInfo == null ? new Dictionary<string, object>() : new Dictionary<string, object>(extraInfo);
 
                 info["Logger_LogLevel"] = level.ToString();
                 info["Logger_Class"] = callee.ToString();
